@@ -24,6 +24,7 @@ public class SkyCity : MonoBehaviour {
     void Start() {
         rs = GetComponent<ResourceStorage>();
         rs.ChangeResource("Food", initialFood);
+        foreach (string good in new List<string>(ResourceStorage.LUX_GOODS) { "Food", "Steel", "Planks" }) { rs.demands[good] = 1; }
 
         basePopulation = Random.Range(900, 1100);
     }

@@ -6,7 +6,7 @@ public class ZeppelinInfoWindow : MonoBehaviour {
 		// The window closes itself as soon as nothing is selected, so a sale or close also hides
 		// it next frame.
 		if (ZeppelinClickHandler.selectedZeppelin != null) {
-			Transform zepp = ZeppelinClickHandler.selectedZeppelin;
+			Transform zepp = ZeppelinClickHandler.selectedZeppelin.transform;
 
 			transform.Find("Name").GetComponent<UILabel>().text = zepp.name;
 			transform.Find("Route").GetComponent<UILabel>().text = "Route: " + zepp.GetComponent<Route>().ToString();
