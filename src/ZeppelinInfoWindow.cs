@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class ZeppelinInfoWindow : MonoBehaviour {
 	void Update () {
@@ -14,8 +13,6 @@ public class ZeppelinInfoWindow : MonoBehaviour {
 
 			Transform sellButton = transform.Find("Sell Button");
 			sellButton.Find("Label").GetComponent<UILabel>().text = "Sell for:\n" + NewZeppelinWindow.SellZeppAmt();
-
-			Dictionary<string,float> demands = zepp.GetComponent<ResourceStorage>().demands;
 
 			transform.Find("Upgrade Button").Find("Label").GetComponent<UILabel>().text =
 				"Upgrade ALL Zeppelin Speeds:\n" + ZeppSpeedUpgradeCost();
